@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// Parameterless callback used for ad events.
+/// </summary>
+public delegate void AdmobDelegate();

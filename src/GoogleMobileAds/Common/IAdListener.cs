@@ -1,0 +1,15 @@
+namespace GoogleMobileAds.Common
+{
+    /// <summary>
+    /// Callbacks a platform ad client raises for ad lifecycle events.
+    /// </summary>
+    internal interface IAdListener
+    {
+        void FireAdLoaded();
+        void FireAdFailedToLoad(string message);
+        void FireAdOpened();
+        void FireAdClosing();
+        void FireAdClosed();
+        void FireAdLeftApplication();
+    }
+}
