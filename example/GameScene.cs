@@ -11,7 +11,7 @@ using GoogleMobileAds.Common;
 public class GameScene {
 
 	static readonly string[][] LEVELS = {
-		new[] { "BBBBBB", ".G..G.", "S....S" },
+		new[] { "BB..BB", ".G..G.", "..SS.." },
 		new[] { "GBBBBG", "B.SS.B", "BBBBBB" },
 	};
 	static readonly string[] ITEMS = { "ItemPlayerUp", "ItemPlayerDown", "ItemPlayerHeart", "ItemPlayerTriple", "ItemFireball", "ItemPlayer100", "ItemPlayer200", "ItemPlayer500" };
