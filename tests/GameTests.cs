@@ -68,7 +68,7 @@ public class GameTests {
 	[Fact]
 	public void PlayStartsLevelOneWithTheBallOnThePaddle() {
 		Assert.Equal("menu, sound button on, music off | banner down", run("click play"));
-		Assert.Equal("game: score 0, level 1, lives 3, paddle x 0.00 width 1.50, balls 1, bricks 8, items [], ball at [0.00,-3.65] | start text: Level 1 | banner down", run("wait 30"));
+		Assert.Equal("game: score 0, level 1, lives 3, paddle x 0.00 width 1.50, balls 1, bricks 6, items [], ball at [0.00,-3.65] | start text: Level 1 | banner down", run("wait 30"));
 		Assert.True(firstBall().getIsStartMove());
 	}
 
@@ -88,7 +88,7 @@ public class GameTests {
 	[Fact]
 	public void TheBallBouncesAndBreaksBricks() {
 		run("click play", "wait 30", "touch down 0", "touch up");
-		drive(() => UnityEngine.Object.FindObjectsOfType<BoxCollider2D>().Count(c => c.gameObject.tag == "Brick") < 6, false);
+		drive(() => UnityEngine.Object.FindObjectsOfType<BoxCollider2D>().Count(c => c.gameObject.tag == "Brick") < 3, false);
 		Assert.Equal(3, lives());
 		Assert.Contains("BrickStone", UnityEngine.Object.FindObjectsOfType<BoxCollider2D>().Select(c => c.gameObject.tag));
 	}
@@ -179,6 +179,20 @@ public class GameTests {
 		Assert.Contains("level 2, lives 3, paddle x 0.00 width 1.50, balls 1, bricks 14", screen);
 		Assert.Contains("start text: Level 2", screen);
 		Assert.True(firstBall().getIsStartMove());
+	}
+
+	[Fact]
+	public void ALevelCompletesOnlyOnceNoBreakableBrickIsLeft() {
+		run("click play", "wait 30");
+		GameObject[] bricks = UnityEngine.Object.FindObjectsOfType<BoxCollider2D>().Select(c => c.gameObject)
+			.Where(g => g.tag == "Brick" || g.tag == "BrickGlass").ToArray();
+		foreach (GameObject brick in bricks.Skip(1)) UnityEngine.Object.Destroy(brick);
+		scene.gamePlay.completedLevel();
+		Assert.Contains("level 1,", run("wait 5"));
+		// As MoveBall does: completedLevel right after the Destroy, which takes effect at the frame's end.
+		UnityEngine.Object.Destroy(bricks[0]);
+		scene.gamePlay.completedLevel();
+		Assert.Contains("level 2,", run("wait 2"));
 	}
 
 	[Fact]
