@@ -10,7 +10,7 @@ using Xunit;
 /// <summary>
 /// Each test loads the start's scene and drives it with the start's commands.
 /// </summary>
-public class GameTests {
+public class GameTests : IDisposable {
 
 	GameScene scene;
 
@@ -19,6 +19,8 @@ public class GameTests {
 		UnityEngine.Random.InitState(3);
 		scene = new GameScene();
 	}
+
+	public void Dispose() { File.Delete(PlayerPrefs.path); }
 
 	string run(params string[] commands) {
 		string screen = null;
