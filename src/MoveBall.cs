@@ -221,7 +221,7 @@ public class MoveBall : MonoBehaviour {
             GameObject g = Instantiate(ItemPlayerUp, this.transform.position, ItemPlayerUp.transform.rotation) as GameObject;
             g.gameObject.transform.SetParent(mGamePlay.transform);
         } else if (Random.Range(0, 25) == 0) {
-            GameObject g = Instantiate(ItemPlayerDown, this.transform.position, ItemPlayerUp.transform.rotation) as GameObject;
+            GameObject g = Instantiate(ItemPlayerDown, this.transform.position, ItemPlayerDown.transform.rotation) as GameObject;
             g.gameObject.transform.SetParent(mGamePlay.transform);
         } else if (Random.Range(0, 25) == 0 && mManagerLife.isAddHeart()) {
             GameObject g = Instantiate(ItemPlayerHeart, this.transform.position, ItemPlayerHeart.transform.rotation) as GameObject;
