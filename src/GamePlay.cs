@@ -85,7 +85,7 @@ public class GamePlay : MonoBehaviour {
             Destroy(currentLevel);
         }
         GameObject layout = levels[(level - 1) % levels.Length];
-        currentLevel = Instantiate(layout, layout.transform.position, layout.transform.rotation) as GameObject;
+        currentLevel = Instantiate(layout, layout.transform.position, layout.transform.rotation);
         currentLevel.transform.SetParent(this.transform);
     }
 

@@ -16,7 +16,7 @@ public class ManagerBall : MonoBehaviour {
 		listBall = new ArrayList();
 		// One ball is spawned at the prefab's position on Awake, so listBall starts with one entry
 		// and index 0 is valid from the first frame.
-		GameObject gObject = (GameObject)Instantiate(ball, ball.transform.position, ball.transform.rotation);
+		GameObject gObject = Instantiate(ball, ball.transform.position, ball.transform.rotation);
 		listBall.Add(gObject);
 	}
 	void Start () {
@@ -57,7 +57,7 @@ public class ManagerBall : MonoBehaviour {
 		// If every ball was cleared, a fresh one is spawned so listBall[0] below exists.
 		if (listBall.Count == 0)
 		{
-			GameObject gObject = (GameObject)Instantiate(ball, ball.transform.position, ball.transform.rotation);
+			GameObject gObject = Instantiate(ball, ball.transform.position, ball.transform.rotation);
 			listBall.Add(gObject);
 			Debug.Log("resetBall listBall.Count == 0");
 		}
@@ -78,17 +78,17 @@ public class ManagerBall : MonoBehaviour {
 		// New balls take the player's x but the prefab's y and z, so all three start from the same
 		// point.
 		Vector3 vector3 = new Vector3(mPlayer.gameObject.transform.position.x,ball.transform.position.y,  ball.transform.position.z);
-		GameObject gObject = (GameObject)Instantiate(ball, vector3, ball.transform.rotation);
+		GameObject gObject = Instantiate(ball, vector3, ball.transform.rotation);
 		listBall.Add(gObject);
 		MoveBall mMoveBall = gObject.GetComponent<MoveBall>();
 		mMoveBall.startLeft();
 
-		GameObject gObject2 = (GameObject)Instantiate(ball, vector3, ball.transform.rotation);
+		GameObject gObject2 = Instantiate(ball, vector3, ball.transform.rotation);
 		listBall.Add(gObject2);
 		MoveBall mMoveBall2 = gObject2.GetComponent<MoveBall>();
 		mMoveBall2.startRight();
 
-		GameObject gObject3 = (GameObject)Instantiate(ball, vector3, ball.transform.rotation);
+		GameObject gObject3 = Instantiate(ball, vector3, ball.transform.rotation);
 		listBall.Add(gObject3);
 		MoveBall mMoveBall3 = gObject3.GetComponent<MoveBall>();
 		mMoveBall3.startCenter();

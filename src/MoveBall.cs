@@ -64,7 +64,7 @@ public class MoveBall : MonoBehaviour {
     void Start() {
         // The trail starts off screen at x = -1000 and follows the ball only once it has launched.
         Vector3 vector3 = new Vector3(-1000, this.transform.position.y, this.transform.position.z);
-        ballParticleSystem = Instantiate(ballParticleSystem, vector3, ballParticleSystem.transform.rotation) as ParticleSystem;
+        ballParticleSystem = Instantiate(ballParticleSystem, vector3, ballParticleSystem.transform.rotation);
     }
 
     /// <summary>
@@ -107,7 +107,7 @@ public class MoveBall : MonoBehaviour {
             // nextFrame returns false only on the last frame of the glass block, so the block
             // breaks on the hit after its last crack shows.
             if (mBrickGlass.nextFrame() == false) {
-                ParticleSystem g = Instantiate(heathBrickGlassParticleSystem, other.transform.position, other.transform.rotation) as ParticleSystem;
+                ParticleSystem g = Instantiate(heathBrickGlassParticleSystem, other.transform.position, other.transform.rotation);
                 Destroy(g.gameObject, 0.5f);
                 mManagerAudionBall.playBallCollectionBrick();
                 createItemPlayer(other);
@@ -218,32 +218,32 @@ public class MoveBall : MonoBehaviour {
     /// </summary>
     public void createItemPlayer(Collision2D other) {
         if (Random.Range(0, 25) == 0) {
-            GameObject g = Instantiate(ItemPlayerUp, this.transform.position, ItemPlayerUp.transform.rotation) as GameObject;
+            GameObject g = Instantiate(ItemPlayerUp, this.transform.position, ItemPlayerUp.transform.rotation);
             g.gameObject.transform.SetParent(mGamePlay.transform);
         } else if (Random.Range(0, 25) == 0) {
-            GameObject g = Instantiate(ItemPlayerDown, this.transform.position, ItemPlayerDown.transform.rotation) as GameObject;
+            GameObject g = Instantiate(ItemPlayerDown, this.transform.position, ItemPlayerDown.transform.rotation);
             g.gameObject.transform.SetParent(mGamePlay.transform);
         } else if (Random.Range(0, 25) == 0 && mManagerLife.isAddHeart()) {
-            GameObject g = Instantiate(ItemPlayerHeart, this.transform.position, ItemPlayerHeart.transform.rotation) as GameObject;
+            GameObject g = Instantiate(ItemPlayerHeart, this.transform.position, ItemPlayerHeart.transform.rotation);
             g.gameObject.transform.SetParent(mGamePlay.transform);
         } else if (Random.Range(0, 25) == 0 && mManagerBall.getCountListBall() < 12) {
-            GameObject g = Instantiate(ItemPlayerTriple, this.transform.position, ItemPlayerTriple.transform.rotation) as GameObject;
+            GameObject g = Instantiate(ItemPlayerTriple, this.transform.position, ItemPlayerTriple.transform.rotation);
             g.gameObject.transform.SetParent(mGamePlay.transform);
         } else if (Random.Range(0, 25) == 0) {
-            GameObject g = Instantiate(ItemFireball, this.transform.position, ItemFireball.transform.rotation) as GameObject;
+            GameObject g = Instantiate(ItemFireball, this.transform.position, ItemFireball.transform.rotation);
             g.gameObject.transform.SetParent(mGamePlay.transform);
         } else if (Random.Range(0, 20) == 0) {
-            GameObject g = Instantiate(ItemPlayer100, this.transform.position, ItemPlayer100.transform.rotation) as GameObject;
+            GameObject g = Instantiate(ItemPlayer100, this.transform.position, ItemPlayer100.transform.rotation);
             g.gameObject.transform.SetParent(mGamePlay.transform);
         } else if (Random.Range(0, 20) == 0) {
-            GameObject g = Instantiate(ItemPlayer200, this.transform.position, ItemPlayer200.transform.rotation) as GameObject;
+            GameObject g = Instantiate(ItemPlayer200, this.transform.position, ItemPlayer200.transform.rotation);
             g.gameObject.transform.SetParent(mGamePlay.transform);
         } else if (Random.Range(0, 20) == 0) {
-            GameObject g = Instantiate(ItemPlayer500, this.transform.position, ItemPlayer500.transform.rotation) as GameObject;
+            GameObject g = Instantiate(ItemPlayer500, this.transform.position, ItemPlayer500.transform.rotation);
             g.gameObject.transform.SetParent(mGamePlay.transform);
         }
 
-        ParticleSystem g1 = Instantiate(mExplosion, other.gameObject.transform.position, other.gameObject.transform.rotation) as ParticleSystem;
+        ParticleSystem g1 = Instantiate(mExplosion, other.gameObject.transform.position, other.gameObject.transform.rotation);
         g1.gameObject.transform.SetParent(mGamePlay.transform);
     }
 

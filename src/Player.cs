@@ -109,7 +109,7 @@ public class Player : MonoBehaviour {
         // Sound and burst play only for tags handled above; other triggers are ignored.
         if (checkOnTrigger == true) {
             mManagerAudionBall.playPlayerCollectionItem();
-            ParticleSystem g = Instantiate(mExplosion, other.gameObject.transform.position, other.gameObject.transform.rotation) as ParticleSystem;
+            ParticleSystem g = Instantiate(mExplosion, other.gameObject.transform.position, other.gameObject.transform.rotation);
         }
     }
 
