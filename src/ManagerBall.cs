@@ -77,18 +77,18 @@ public class ManagerBall : MonoBehaviour {
 	{
 		// New balls take the player's x but the prefab's y and z, so all three start from the same
 		// point.
-		Vector3 vector3 = new Vector3(mPlayer.gameObject.transform.position.x,ball.transform.position.y,  ball.transform.position.z);
-		GameObject gObject = Instantiate(ball, vector3, ball.transform.rotation);
+		Vector3 position = new Vector3(mPlayer.gameObject.transform.position.x,ball.transform.position.y,  ball.transform.position.z);
+		GameObject gObject = Instantiate(ball, position, ball.transform.rotation);
 		listBall.Add(gObject);
 		MoveBall mMoveBall = gObject.GetComponent<MoveBall>();
 		mMoveBall.startLeft();
 
-		GameObject gObject2 = Instantiate(ball, vector3, ball.transform.rotation);
+		GameObject gObject2 = Instantiate(ball, position, ball.transform.rotation);
 		listBall.Add(gObject2);
 		MoveBall mMoveBall2 = gObject2.GetComponent<MoveBall>();
 		mMoveBall2.startRight();
 
-		GameObject gObject3 = Instantiate(ball, vector3, ball.transform.rotation);
+		GameObject gObject3 = Instantiate(ball, position, ball.transform.rotation);
 		listBall.Add(gObject3);
 		MoveBall mMoveBall3 = gObject3.GetComponent<MoveBall>();
 		mMoveBall3.startCenter();

@@ -63,8 +63,7 @@ public class MoveBall : MonoBehaviour {
 
     void Start() {
         // The trail starts off screen at x = -1000 and follows the ball only once it has launched.
-        Vector3 vector3 = new Vector3(-1000, this.transform.position.y, this.transform.position.z);
-        ballParticleSystem = Instantiate(ballParticleSystem, vector3, ballParticleSystem.transform.rotation);
+        ballParticleSystem = Instantiate(ballParticleSystem, new Vector3(-1000, this.transform.position.y, this.transform.position.z), ballParticleSystem.transform.rotation);
     }
 
     /// <summary>
@@ -94,8 +93,7 @@ public class MoveBall : MonoBehaviour {
 	}
 
     public void updatePositionFollowPlayer(Vector3 positionPlayer) {
-        Vector3 vector3 = new Vector3(positionPlayer.x, this.transform.position.y, this.transform.position.z);
-        this.transform.position = vector3;
+        this.transform.position = new Vector3(positionPlayer.x, this.transform.position.y, this.transform.position.z);
     }
 
 	void OnCollisionEnter2D(Collision2D other) {
@@ -291,8 +289,7 @@ public class MoveBall : MonoBehaviour {
         GetComponent<Rigidbody2D>().isKinematic = true;
         GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Kinematic;
         transform.position = new Vector3(0, positionStart.y, positionStart.z);
-        Vector3 vector3 = new Vector3(-1000, this.transform.position.y, this.transform.position.z);
-        ballParticleSystem.transform.position = vector3;
+        ballParticleSystem.transform.position = new Vector3(-1000, this.transform.position.y, this.transform.position.z);
         isStartMove = true;
         isCheckMinSpeed = false;
 

@@ -109,7 +109,7 @@ public class Player : MonoBehaviour {
         // Sound and burst play only for tags handled above; other triggers are ignored.
         if (checkOnTrigger == true) {
             mManagerAudionBall.playPlayerCollectionItem();
-            ParticleSystem g = Instantiate(mExplosion, other.gameObject.transform.position, other.gameObject.transform.rotation);
+            Instantiate(mExplosion, other.gameObject.transform.position, other.gameObject.transform.rotation);
         }
     }
 
@@ -137,11 +137,9 @@ public class Player : MonoBehaviour {
     public void createFireBall() {
 
         // Fireballs spawn 0.5 to each side of the paddle, at the prefab's own height.
-        Vector3 vector3 = new Vector3(this.transform.position.x + 0.5f, FireBall.transform.position.y, FireBall.transform.position.z);
-        Instantiate(FireBall, vector3, FireBall.transform.rotation);
+        Instantiate(FireBall, new Vector3(this.transform.position.x + 0.5f, FireBall.transform.position.y, FireBall.transform.position.z), FireBall.transform.rotation);
 
-        Vector3 vector4 = new Vector3(this.transform.position.x - 0.5f, FireBall.transform.position.y, FireBall.transform.position.z);
-        Instantiate(FireBall, vector4, FireBall.transform.rotation);
+        Instantiate(FireBall, new Vector3(this.transform.position.x - 0.5f, FireBall.transform.position.y, FireBall.transform.position.z), FireBall.transform.rotation);
     }
 
     public void reset() {
