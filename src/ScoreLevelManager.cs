@@ -8,7 +8,7 @@ public class ScoreLevelManager : MonoBehaviour {
     public UILabel txtScore;
     public UILabel txtLevel;
 
-    int socre;
+    int score;
 
 	void Start () {
         resetText();
@@ -19,8 +19,8 @@ public class ScoreLevelManager : MonoBehaviour {
 	}
 
     public void addScore(int scoreAdd) {
-        socre += scoreAdd;
-        txtScore.text = "" + socre;
+        score += scoreAdd;
+        txtScore.text = "" + score;
     }
 
     public void showLevel(int level) {
@@ -31,13 +31,13 @@ public class ScoreLevelManager : MonoBehaviour {
     /// Zeroes the score and sets the level label back to 1.
     /// </summary>
     public void resetText() {
-        socre = 0;
-        txtScore.text = "" + socre;
+        score = 0;
+        txtScore.text = "" + score;
         txtLevel.text = "1";
     }
 
     public int getScore() {
-        return socre;
+        return score;
     }
 
 }
