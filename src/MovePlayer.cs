@@ -11,7 +11,7 @@ public class MovePlayer : MonoBehaviour {
     ManagerBall mManagerBall;
     Player mPlayer;
 
-    Vector3 lastPosion = Vector3.zero;
+    Vector3 lastPosition = Vector3.zero;
 
     bool isTouchFirst = true;
 
@@ -37,22 +37,22 @@ public class MovePlayer : MonoBehaviour {
 	    if (Application.platform == RuntimePlatform.OSXEditor 
 		    || Application.platform == RuntimePlatform.Android) {
 
-			RaycastHit2D hitBGMusic = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
+			RaycastHit2D hitTouchArea = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
 
-			if (hitBGMusic.collider != null && hitBGMusic.collider.name == "AreaTouchControll") {
+			if (hitTouchArea.collider != null && hitTouchArea.collider.name == "AreaTouchControll") {
 				if (Input.GetMouseButtonDown(0) == true) {
-					lastPosion = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-					transform.position = new Vector2(lastPosion.x, transform.position.y);
+					lastPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+					transform.position = new Vector2(lastPosition.x, transform.position.y);
                     if (isTouchFirst == true) {
                         mManagerBall.updatePositionFollowPlayer(transform.position);
                     }
 				} else if(Input.GetMouseButton(0) == true) {
-					Vector3 posionNew = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+					Vector3 positionNew = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 					// The paddle moves by the drag's x delta, not to the finger, so a drag can
 					// begin anywhere in the touch area.
-					float t = posionNew.x - lastPosion.x;
+					float t = positionNew.x - lastPosition.x;
 					transform.position = new Vector2(transform.position.x + t , transform.position.y);
-					lastPosion = posionNew;
+					lastPosition = positionNew;
                     if (isTouchFirst == true) {
                         mManagerBall.updatePositionFollowPlayer(transform.position);
                     }
