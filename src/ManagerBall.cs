@@ -37,10 +37,10 @@ public class ManagerBall : MonoBehaviour {
 		}
 		else if (listBall.Count > 1)
 		{
-			foreach (GameObject var in listBall) {
-				if (var == null)
+			foreach (GameObject gObject in listBall) {
+				if (gObject == null)
 					continue;
-				MoveBall mMoveBall = var.GetComponent<MoveBall>();
+				MoveBall mMoveBall = gObject.GetComponent<MoveBall>();
 				if (mMoveBall.getIsStartMove())
 				{
 
@@ -103,17 +103,17 @@ public class ManagerBall : MonoBehaviour {
 
 		if (listBall.Count > 1) {
 
-			foreach (GameObject var in listBall) {
-				if (var == null)
+			foreach (GameObject gObject in listBall) {
+				if (gObject == null)
 					continue;
-				MoveBall mMoveBall = var.GetComponent<MoveBall>();
+				MoveBall mMoveBall = gObject.GetComponent<MoveBall>();
 				if (mMoveBallOther == mMoveBall)
 				{
 					Destroy(mMoveBall.ballParticleSystem.gameObject);
 					// Returning right after Remove keeps the foreach from going on over a list it
 					// has just changed.
-					listBall.Remove(var);
-					Destroy(var);
+					listBall.Remove(gObject);
+					Destroy(gObject);
 					return false;
 				}
 				

@@ -28,8 +28,8 @@ public class ManagerLife : MonoBehaviour {
 	public void reset()
 	{
 		lifeCounter = maxLife;
-		foreach (GameObject var in mLife) {
-			var.SetActive(true);
+		foreach (GameObject life in mLife) {
+			life.SetActive(true);
 		}
 	}
 	public int getLifeCounter()
